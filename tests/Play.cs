@@ -3,6 +3,8 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using Object = UnityEngine.Object;
+using Random = UnityEngine.Random;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -63,4 +65,25 @@ static class Play
     public static GameObject[] Enemies => Tagged("TankVrag");
 
     public static GameObject Named(string name) => Driver.LiveObjects.FirstOrDefault(o => o.name == name);
+
+    public static GObjectsControl Control => Named("GObjectsControl").GetComponent<GObjectsControl>();
+
+    /// <summary>
+    /// Map 1 with a fixed roll: at 8 s the first enemy has turned right in its corner zone and
+    /// drives along the top; the player then stands in its way.
+    /// </summary>
+    public static void Ambush()
+    {
+        Map(1);
+        Random.seed = 0;
+        Do("wait 8");
+        Scenes.player.transform.position = Enemies[0].transform.position + new Vector3(2, 0, 0);
+    }
+
+    /// <summary>An enemy rocket lands on the player.</summary>
+    public static void Shot()
+    {
+        Object.Instantiate(Enemies[0].GetComponent<IITankVrag>().raketaTankVrag, Scenes.player.transform.position, Quaternion.identity);
+        Do("wait 0.02");
+    }
 }

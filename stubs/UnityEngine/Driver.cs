@@ -28,6 +28,7 @@ namespace UnityEngine
         internal static double time;
         internal static string pending;
         static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+        static readonly Dictionary<(Type, string, int), MethodInfo> methods = new Dictionary<(Type, string, int), MethodInfo>();
         static readonly Dictionary<Object, float> doomed = new Dictionary<Object, float>();
         static HashSet<(SphereCollider, SphereCollider)> touching = new HashSet<(SphereCollider, SphereCollider)>();
 
@@ -59,10 +60,45 @@ namespace UnityEngine
         public static GameObject Prefab(GameObject prefab)
         {
             prefab.prefab = true;
+            version++;
             return prefab;
         }
 
-        public static IEnumerable<GameObject> LiveObjects => objects.Where(Live).ToArray();
+        public static IEnumerable<GameObject> LiveObjects => Alive();
+
+        /// <summary>Counts changes to which objects and colliders are live, so that the lists are made anew only then.</summary>
+        internal static int version;
+        static int aliveVersion = -1;
+        static GameObject[] alive;
+        static SphereCollider[] colliders;
+
+        static MonoBehaviour[] scripts;
+        static Vector3[] centres;
+        static int centresVersion = -1;
+
+        static GameObject[] Alive()
+        {
+            if (aliveVersion != version)
+            {
+                alive = objects.Where(Live).ToArray();
+                colliders = alive.SelectMany(o => o.GetComponents<SphereCollider>()).ToArray();
+                scripts = alive.SelectMany(o => o.GetComponents<MonoBehaviour>()).ToArray();
+                aliveVersion = version;
+            }
+            return alive;
+        }
+
+        /// <summary>The colliders' centres as the last contact step found them (rays see the physics world of that step).</summary>
+        internal static Vector3[] Centres(bool fresh)
+        {
+            Colliders();
+            if (fresh || centresVersion != version)
+            {
+                centres = colliders.Select(c => c.transform.position).ToArray();
+                centresVersion = version;
+            }
+            return centres;
+        }
 
         public static void Load(string scene)
         {
@@ -116,6 +152,7 @@ namespace UnityEngine
 
         static void Clear()
         {
+            version++;
             objects.Clear();
             timers.Clear();
             doomed.Clear();
@@ -127,7 +164,11 @@ namespace UnityEngine
 
         internal static bool Live(GameObject o) => !o.destroyed && o.active && !IsPrefab(o);
 
-        static MonoBehaviour[] Running() => objects.Where(Live).SelectMany(o => o.GetComponents<MonoBehaviour>()).ToArray();
+        static MonoBehaviour[] Running()
+        {
+            Alive();
+            return scripts;
+        }
 
         /// <summary>Start (once) and then the message, to a live, enabled script.</summary>
         static void Send(MonoBehaviour script, string message)
@@ -145,8 +186,13 @@ namespace UnityEngine
 
         internal static bool Call(MonoBehaviour script, string method, params object[] args)
         {
-            var m = script.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
-            if (m == null || m.GetParameters().Length != args.Length)
+            var key = (script.GetType(), method, args.Length);
+            if (!methods.TryGetValue(key, out var m))
+            {
+                m = key.Item1.GetMethod(method, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
+                methods[key] = m = m?.GetParameters().Length == args.Length ? m : null;
+            }
+            if (m == null)
                 return false;
             try
             {
@@ -229,6 +275,7 @@ namespace UnityEngine
         static void Kill(Object obj)
         {
             obj.destroyed = true;
+            version++;
             if (obj is Component c)
             {
                 c.gameObject.components.Remove(c);
@@ -243,8 +290,11 @@ namespace UnityEngine
             timers.RemoveAll(t => ReferenceEquals(t.owner.gameObject, o));
         }
 
-        internal static SphereCollider[] Colliders() =>
-            objects.Where(Live).SelectMany(o => o.GetComponents<SphereCollider>()).ToArray();
+        internal static SphereCollider[] Colliders()
+        {
+            Alive();
+            return colliders;
+        }
 
         static GameObject Root(Component c)
         {
@@ -258,12 +308,21 @@ namespace UnityEngine
         static void Contacts()
         {
             var all = Colliders();
+            var roots = all.Select(Root).ToArray();
+            var centres = Centres(true);
             var now = new HashSet<(SphereCollider, SphereCollider)>();
-            for (int i = 0; i < all.Length; i++)
-                for (int j = i + 1; j < all.Length; j++)
-                    if (Root(all[i]) != Root(all[j]) &&
-                        (all[i].transform.position - all[j].transform.position).magnitude < all[i].radius + all[j].radius)
+            // Sweep along x: only colliders whose spans on x overlap are compared.
+            var order = Enumerable.Range(0, all.Length).OrderBy(i => centres[i].x - all[i].radius).ToArray();
+            for (int a = 0; a < order.Length; a++)
+                for (int b = a + 1; b < order.Length; b++)
+                {
+                    int i = Math.Min(order[a], order[b]), j = Math.Max(order[a], order[b]);
+                    if (centres[order[b]].x - all[order[b]].radius >= centres[order[a]].x + all[order[a]].radius)
+                        break;
+                    float reach = all[i].radius + all[j].radius;
+                    if (Math.Abs(centres[i].y - centres[j].y) < reach && !ReferenceEquals(roots[i], roots[j]) && (centres[i] - centres[j]).magnitude < reach)
                         now.Add((all[i], all[j]));
+                }
             foreach (var (a, b) in now)
             {
                 bool trigger = a.isTrigger || b.isTrigger;

@@ -56,7 +56,11 @@ namespace UnityEngine
         public bool active
         {
             get => activeSelf && (transform.parent == null || transform.parent.gameObject.active);
-            set => activeSelf = value;
+            set
+            {
+                activeSelf = value;
+                Driver.version++;
+            }
         }
 
         public Component AddComponent(Type type)
@@ -64,6 +68,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type);
             c.gameObject = this;
             components.Add(c);
+            Driver.version++;
             return c;
         }
 
@@ -81,7 +86,7 @@ namespace UnityEngine
         }
 
         public static GameObject[] FindGameObjectsWithTag(string tag) =>
-            Driver.objects.Where(o => o.tag == tag && Driver.Live(o)).ToArray();
+            Driver.LiveObjects.Where(o => o.tag == tag).ToArray();
 
         public static GameObject FindGameObjectWithTag(string tag) => FindGameObjectsWithTag(tag).FirstOrDefault();
     }

@@ -55,9 +55,12 @@ namespace UnityEngine
             var d = ray.direction;
             if (d.magnitude == 0)
                 return false;
-            foreach (var c in Driver.Colliders())
+            var colliders = Driver.Colliders();
+            var centres = Driver.Centres(false);
+            for (int i = 0; i < colliders.Length; i++)
             {
-                var o = ray.origin - c.transform.position;
+                var c = colliders[i];
+                var o = ray.origin - centres[i];
                 float b = o.x * d.x + o.y * d.y + o.z * d.z;
                 float inside = o.magnitude * o.magnitude - c.radius * c.radius;
                 float disc = b * b - inside;
