@@ -97,7 +97,7 @@ public static class Commands
         {
             var p = tank.transform.position;
             var facing = tank.transform.rotation * Vector3.up;
-            screen.Append($"{tank.name} at ({p.x:0.000}, {p.y:0.000}) facing {Math.Round(Math.Atan2(-facing.x, facing.y) * 180 / Math.PI) + 0:0}\n");
+            screen.Append($"{tank.name} at ({p.x:0.000}, {p.y:0.000}) facing {180 - (540 - Math.Round(Math.Atan2(-facing.x, facing.y) * 180 / Math.PI)) % 360:0}\n");
         }
         if (tanks.Length > 0)
             screen.Append($"stars {live.Count(o => o.GetComponent<StarControl>() != null)}, enemies {tanks.Count(o => o.tag == "TankVrag")}\n");

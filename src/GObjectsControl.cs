@@ -71,34 +71,27 @@ public class GObjectsControl : MonoBehaviour
                 nextCreatTank = Random.Range(20, 35);
                 timeCreat = nextCreatTank + Time.time;
 
+                dist13 = dist12 = dist24 = 0.6f;
                 for (int i = 0; i < amountTankVrag.Length; i++)
                 {
-                    // Each dist value starts capped at 0.6 and drops to the nearest distance from
-                    // this tank or the player to a pair of entry points, so 0.6 or more means that
-                    // pair is free.
-                    dist13 = Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag1.transform.position).magnitude) < 0.6f ? Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag1.transform.position).magnitude) : 0.6f;
+                    // Each dist value starts at 0.6 before the loop and each tank (with the player)
+                    // only lowers it to its nearest distance to a pair of entry points, so 0.6 or
+                    // more means that no tank stands on that pair.
+                    dist13 = Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag1.transform.position).magnitude) < dist13 ? Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag1.transform.position).magnitude) : dist13;
                     dist13 = Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag3.transform.position).magnitude) < dist13 ? Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag3.transform.position).magnitude) : dist13;
                     dist13 = Mathf.Abs((TankPlayer.transform.position - PointInstantiateVrag1.transform.position).magnitude) < dist13 ? Mathf.Abs((TankPlayer.transform.position - PointInstantiateVrag1.transform.position).magnitude) : dist13;
                     dist13 = Mathf.Abs((TankPlayer.transform.position - PointInstantiateVrag3.transform.position).magnitude) < dist13 ? Mathf.Abs((TankPlayer.transform.position - PointInstantiateVrag3.transform.position).magnitude) : dist13;
-                    dist12 = Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag1.transform.position).magnitude) < 0.6f ? Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag1.transform.position).magnitude) : 0.6f;
+                    dist12 = Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag1.transform.position).magnitude) < dist12 ? Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag1.transform.position).magnitude) : dist12;
                     dist12 = Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag2.transform.position).magnitude) < dist12 ? Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag2.transform.position).magnitude) : dist12;
                     dist12 = Mathf.Abs((TankPlayer.transform.position - PointInstantiateVrag1.transform.position).magnitude) < dist12 ? Mathf.Abs((TankPlayer.transform.position - PointInstantiateVrag1.transform.position).magnitude) : dist12;
                     dist12 = Mathf.Abs((TankPlayer.transform.position - PointInstantiateVrag2.transform.position).magnitude) < dist12 ? Mathf.Abs((TankPlayer.transform.position - PointInstantiateVrag2.transform.position).magnitude) : dist12;
-                    dist24 = Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag2.transform.position).magnitude) < 0.6f ? Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag2.transform.position).magnitude) : 0.6f;
+                    dist24 = Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag2.transform.position).magnitude) < dist24 ? Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag2.transform.position).magnitude) : dist24;
                     dist24 = Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag4.transform.position).magnitude) < dist24 ? Mathf.Abs((amountTankVrag[i].transform.position - PointInstantiateVrag4.transform.position).magnitude) : dist24;
                     dist24 = Mathf.Abs((TankPlayer.transform.position - PointInstantiateVrag2.transform.position).magnitude) < dist24 ? Mathf.Abs((TankPlayer.transform.position - PointInstantiateVrag2.transform.position).magnitude) : dist24;
                     dist24 = Mathf.Abs((TankPlayer.transform.position - PointInstantiateVrag4.transform.position).magnitude) < dist24 ? Mathf.Abs((TankPlayer.transform.position - PointInstantiateVrag4.transform.position).magnitude) : dist24;
 
                 }
 
-                // These checks run in order and each later match overwrites rand, so the narrower
-                // cases below take priority over this one.
-                if (dist12 >= 0.6f && dist13 >= 0.6f && dist24 >= 0.6f)
-                {
-                    // Random.Range with ints excludes the upper bound, so this picks pair 1 or 2
-                    // or 3 (1–3 from (1, 4)).
-                    rand = Random.Range(1, 4);
-                }
                 if (dist12 >= 0.6f && dist13 >= 0.6f)
                 {
                     // Picks 1 or 2 only, the pairs built from points 1/3 and 1/2.
@@ -108,6 +101,14 @@ public class GObjectsControl : MonoBehaviour
                 {
                     // Picks 2 or 3 only, the pairs built from points 1/2 and 2/4.
                     rand = Random.Range(2, 4);
+                }
+                // These checks run in order and each later match overwrites rand, so this one comes
+                // after the two-pair cases: when all three pairs are free, its roll is kept.
+                if (dist12 >= 0.6f && dist13 >= 0.6f && dist24 >= 0.6f)
+                {
+                    // Random.Range with ints excludes the upper bound, so this picks pair 1 or 2
+                    // or 3 (1–3 from (1, 4)).
+                    rand = Random.Range(1, 4);
                 }
                 if (dist12 >= 0.6f && dist13 < 0.6f && dist24 < 0.6f)
                 { rand = 2; }
@@ -220,7 +221,7 @@ public class GObjectsControl : MonoBehaviour
         Instantiate(Star, new Vector3(PointInstObj6.position.x, PointInstObj6.position.y, 0.04f), PointInstObj5.rotation);
         Instantiate(Star, new Vector3(PointInstObj11.position.x, PointInstObj11.position.y, 0.04f), PointInstObj10.rotation);
         Instantiate(Star, new Vector3(PointInstObj16.position.x, PointInstObj16.position.y, 0.04f), PointInstObj15.rotation);
-        Instantiate(Star, new Vector3(PointInstObj20.position.x, PointInstObj20.position.y, 0.04f), PointInstObj20.rotation);
+        Instantiate(Star, new Vector3(PointInstObj21.position.x, PointInstObj21.position.y, 0.04f), PointInstObj21.rotation);
     }
 
     void CreatStar2()
