@@ -25,7 +25,7 @@ public static class Program
 
 public static class Commands
 {
-    public const string Usage = "commands: click NAME | hold NAME [FRAMES] | wait SECONDS | key Escape";
+    const string Usage = "commands: click NAME | hold NAME [FRAMES] | wait SECONDS | key Escape";
 
     public static void Run(string line)
     {

@@ -89,8 +89,9 @@ public static class Scenes
         foreach (var message in new[] { "TankPlayerForward", "TankPlayerBack", "TankPlayerLeft", "TankPlayerRight", "RaketaFireTankPlayer", "MinaTankPlayer" })
             player.AddComponent<EasyButton>().messageName = message;
         // After the buttons, so that soundMove sees this frame's move.
-        player.AddComponent<soundMove>().sound = new GameObject("sound");
-        player.GetComponent<soundMove>().sound.AddComponent<AudioSource>();
+        var sound = new GameObject("sound");
+        sound.AddComponent<AudioSource>();
+        player.AddComponent<soundMove>().sound = sound;
         player.AddComponent<AudioSource>();
         Collider(player, 0.15f, false);
 

@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
-using System.Runtime.ExceptionServices;
 
 namespace UnityEngine
 {
@@ -71,7 +70,6 @@ namespace UnityEngine
         static int aliveVersion = -1;
         static GameObject[] alive;
         static SphereCollider[] colliders;
-
         static MonoBehaviour[] scripts;
         static Vector3[] centres;
         static int centresVersion = -1;

@@ -19,7 +19,6 @@ namespace UnityEngine
         public static implicit operator bool(Object o) => Alive(o);
         public override bool Equals(object other) => ReferenceEquals(this, other);
         public override int GetHashCode() => System.Runtime.CompilerServices.RuntimeHelpers.GetHashCode(this);
-        public override string ToString() => name;
 
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
