@@ -54,21 +54,20 @@ public class MapTests
     {
         Map(1);
         Random.seed = 0;
-        var entries = new[] { new Vector3(-2, 1, 0), new Vector3(2, 1, 0), new Vector3(-2, -1, 0), new Vector3(2, -1, 0) };
-        Assert.Equal(entries, Enemies.Select(e => e.transform.position - new Vector3(0, 0.003f, 0)));
+        Assert.Equal(Entries, Enemies.Select(e => e.transform.position - new Vector3(0, 0.003f, 0)));
 
         Do("wait 5");
         foreach (var enemy in Enemies.Skip(1))
             Object.Destroy(enemy);
         Do("wait 0.04");
         Assert.Equal(3, Enemies.Length);
-        Assert.Equal(2, Enemies.Count(e => entries.Any(p => (e.transform.position - p).magnitude < 0.01f)));
+        Assert.Equal(2, Enemies.Count(e => Entries.Any(p => (e.transform.position - p).magnitude < 0.01f)));
 
         Do("wait 24.9");
         int before = Enemies.Length;
         Do("wait 0.1");
         Assert.Equal(before + 1, Enemies.Length);
-        Assert.True((Enemies.Last().transform.position - entries[0]).magnitude < 0.01f);
+        Assert.True((Enemies.Last().transform.position - Entries[0]).magnitude < 0.01f);
     }
 
     [Fact]

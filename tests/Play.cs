@@ -66,6 +66,9 @@ static class Play
 
     public static GameObject Named(string name) => Driver.LiveObjects.FirstOrDefault(o => o.name == name);
 
+    /// <summary>The enemies' entry points, 1 to 4.</summary>
+    public static readonly Vector3[] Entries = { new Vector3(-2, 1, 0), new Vector3(2, 1, 0), new Vector3(-2, -1, 0), new Vector3(2, -1, 0) };
+
     public static GObjectsControl Control => Named("GObjectsControl").GetComponent<GObjectsControl>();
 
     /// <summary>

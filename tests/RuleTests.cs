@@ -7,8 +7,6 @@ using static Play;
 
 public class RuleTests
 {
-    static readonly Vector3[] Entries = { new Vector3(-2, 1, 0), new Vector3(2, 1, 0), new Vector3(-2, -1, 0), new Vector3(2, -1, 0) };
-
     [Fact]
     public void ShopCapsAndPriceStepsReachTheTank()
     {
