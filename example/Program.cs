@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Globalization;
 using System.Linq;
 using System.Reflection;
@@ -12,6 +13,7 @@ public static class Program
     {
         Scenes.Register();
         Driver.Load("MainMenu");
+        Driver.Frame();
         Console.WriteLine(Commands.Screen());
         string line;
         while (!Driver.quit && (line = Console.ReadLine()) != null)
@@ -32,6 +34,12 @@ public static class Commands
         var words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
         if (words.Length == 2 && words[0] == "click")
         {
+            // NGUI clicks only what is on the screen: a button is shown by the rule of the "shown:" line.
+            if (!Scenes.Buttons.TryGetValue(words[1], out var buttons) || !Switched(Driver.LiveObjects.ToArray()).Any(o => buttons.Split(' ').Contains(o.name)))
+            {
+                Console.WriteLine(words[1] + " is not on the screen.");
+                return;
+            }
             Driver.Frame(() =>
             {
                 foreach (var ui in Driver.LiveObjects.Where(o => o.GetComponent<ControllerPlayer>() != null || o.GetComponent<MenuGamOver>() != null))
@@ -81,13 +89,7 @@ public static class Commands
         var screen = new StringBuilder($"== {Application.loadedLevelName} at {Time.time:0.00} s\n");
         foreach (var label in live.SelectMany(o => o.GetComponents<UILabel>()))
             screen.Append($"{label.gameObject.name}: {label.text.Replace("\n", " ")}\n");
-        var switched = live.SelectMany(o => o.GetComponents<MonoBehaviour>())
-            .Where(s => s is ControllerPlayer || s is Purchas || s is MenuGamOver)
-            .SelectMany(s => s.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
-                .Where(f => f.FieldType == typeof(GameObject)).Select(f => (GameObject)f.GetValue(s)))
-            .Distinct()
-            .Where(o => o && live.Contains(o) && o.GetComponents<Behaviour>().All(b => b.enabled));
-        screen.Append("shown: " + string.Join(" ", switched.Select(o => o.name)) + "\n");
+        screen.Append("shown: " + string.Join(" ", Switched(live).Select(o => o.name)) + "\n");
         if (AudioListener.pause)
             screen.Append("sound paused\n");
         if (AdMobPlugin.admobShow)
@@ -103,4 +105,13 @@ public static class Commands
             screen.Append($"stars {live.Count(o => o.GetComponent<StarControl>() != null)}, enemies {tanks.Count(o => o.tag == "TankVrag")}\n");
         return screen.ToString();
     }
+
+    /// <summary>The objects that the UI scripts switch, shown while live with all their parts on.</summary>
+    static IEnumerable<GameObject> Switched(GameObject[] live) =>
+        live.SelectMany(o => o.GetComponents<MonoBehaviour>())
+            .Where(s => s is ControllerPlayer || s is Purchas || s is MenuGamOver)
+            .SelectMany(s => s.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance)
+                .Where(f => f.FieldType == typeof(GameObject)).Select(f => (GameObject)f.GetValue(s)))
+            .Distinct()
+            .Where(o => o && live.Contains(o) && o.GetComponents<Behaviour>().All(b => b.enabled));
 }

@@ -15,6 +15,18 @@ public static class Scenes
 
     static Dictionary<string, Object> made;
 
+    /// <summary>The NGUI buttons: each message, and the objects (by name) whose button sends it.</summary>
+    public static readonly Dictionary<string, string> Buttons = new Dictionary<string, string>
+    {
+        ["MenuApgM1"] = "Map1", ["MenuApgM2"] = "Map2", ["MenuApgM3"] = "Map3",
+        ["OpenMap2"] = "map2Button", ["OpenMap3"] = "map3Button", ["MapLoad"] = "B_Play",
+        ["Options"] = "B_Opt", ["OptionsAct"] = "B_OptAct", ["MusicAct"] = "B_Mus", ["MusicF"] = "B_MusF",
+        ["SoundAct"] = "B_Sound", ["SoundF"] = "B_SoundF", ["CloseMenuNotMoney"] = "notMoney", ["OkNotMoney"] = "notMoney",
+        ["Buy"] = "B_Buy", ["BackM"] = "B_Back",
+        ["MotorApg"] = "WinMenuApg", ["RotateApg"] = "WinMenuApg", ["ShellApg"] = "WinMenuApg", ["MineApg"] = "WinMenuApg",
+        ["PauseG"] = "B_Pause WinPause", ["LoadMeinMenu"] = "WinPause", ["LoadMM"] = "GameOv",
+    };
+
     public static void Register()
     {
         Driver.Register("MainMenu", MainMenu);

@@ -33,12 +33,15 @@ public class MenuTests
         Assert.DoesNotContain("Map3", Shown(screen));
         Assert.False(PlayerPrefs.HasKey("map3Open"));
         Assert.DoesNotContain("notMoney", Shown(Do("click CloseMenuNotMoney")));
+
+        Do("click MenuApgM2", "click MenuApgM3");
+        Assert.Equal(2, ControllerPlayer.LevelNumber);
     }
 
     [Fact]
     public void StartLevel()
     {
-        Start();
+        Start(("map2Open", 1));
         Assert.Equal("Loading", Do("click MenuApgM2", "click MapLoad").Split('\n')[0].Split(' ')[1]);
         Do("wait 0.04");
         Assert.Equal("Map2", Application.loadedLevelName);

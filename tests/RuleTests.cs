@@ -54,14 +54,19 @@ public class RuleTests
     [Fact]
     public void LoadingLeadsToMenuThenMap()
     {
-        Map(1);
-        Do("click LoadMM");
+        Start();
+        Do("click MapLoad", "wait 0.04");
+        Assert.Equal("Loading", Application.loadedLevelName);
+
+        Map(1, ("map3Open", 1));
+        Shot();
+        Do("wait 2.1", "click LoadMM");
         Assert.Equal("Loading", Application.loadedLevelName);
         Do("wait 0.02");
         Assert.Equal("MainMenu", Application.loadedLevelName);
         Do("click MenuApgM3", "click MapLoad", "wait 0.04");
         Assert.Equal("Map3", Application.loadedLevelName);
-        Do("click LoadMeinMenu", "wait 0.02");
+        Do("click PauseG", "click LoadMeinMenu", "wait 0.02");
         Assert.Equal("MainMenu", Application.loadedLevelName);
     }
 

@@ -40,6 +40,8 @@ namespace UnityEngine
             scenes[scene] = build;
         }
 
+        internal static bool Has(string scene) => scenes.ContainsKey(scene);
+
         /// <summary>Starts over as a new run of the game would: no scene, time 0, prefs read anew.</summary>
         public static void Reset()
         {
@@ -371,10 +373,13 @@ namespace UnityEngine
     {
         public static string loadedLevelName { get; internal set; }
 
-        /// <summary>Loads the scene at the end of the current frame.</summary>
+        /// <summary>Loads the scene at the end of the current frame; a scene that the game does not have is an error in the log.</summary>
         public static void LoadLevel(string name)
         {
-            Driver.pending = name;
+            if (Driver.Has(name))
+                Driver.pending = name;
+            else
+                Console.Error.WriteLine("Level '" + name + "' couldn't be loaded: the game has no such scene.");
         }
 
         public static void Quit()
