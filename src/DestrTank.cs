@@ -5,6 +5,7 @@ public class DestrTank : MonoBehaviour {
     public GameObject expl;
     public GameObject voronka;
     public AudioClip explClip;
+    private bool isDestr;
     // Use this for initialization
     void Start () {
 	
@@ -17,6 +18,9 @@ public class DestrTank : MonoBehaviour {
 
     void OnCollisionEnter(Collision raketa)
     {
+        // A tank already hit counts once, though it lasts one more second.
+        if (isDestr)
+            return;
 
         // Rockets from either side destroy this tank and count as a kill.
         if (raketa.gameObject.tag == "raketaTankPlayer" || raketa.gameObject.tag == "RaketaTankVrag")
@@ -42,6 +46,7 @@ public class DestrTank : MonoBehaviour {
 
     public void destr()
     {
+        isDestr = true;
         GetComponent<IITankVrag>().enabled = false;
         // PlayClipAtPoint uses its own temporary source, so the sound outlives this object.
         AudioSource.PlayClipAtPoint(explClip, transform.position);

@@ -19,9 +19,7 @@ public class Prozrachnost : MonoBehaviour
     {
         if (timeProz < Time.time)
         {
-            // timeProz is an absolute time, so adding Time.time again pushes the next fade far
-            // beyond 10 seconds.
-            timeProz += 10 + Time.time;
+            timeProz = 10 + Time.time;
             StartCoroutine(Proz());
         }
     }

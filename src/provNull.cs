@@ -20,15 +20,16 @@ public class provNull : MonoBehaviour {
 	}
 
 	void CreatTankVrag(){
-		// Any enemy tank farther than 0.7 from this point clears the flag and triggers a spawn.
+		// Any enemy tank within 0.7 of this point sets the flag; with none there, a tank spawns.
 		TankVr = GameObject.FindGameObjectsWithTag ("TankVrag");
+		PointNextSv = false;
 		for (int i = 0; i < TankVr.Length; i++) {
-			if(Mathf.Abs((TankVr[i].transform.position - transform.position).magnitude) > 0.7f)
-				PointNextSv = false;
+			if(Mathf.Abs((TankVr[i].transform.position - transform.position).magnitude) <= 0.7f)
+				PointNextSv = true;
 		}
 		if(!PointNextSv){
 			GObSC.CreatTankVtagP1();
-			// Flag is reset so the next check starts from true.
+			// The point now holds the new tank.
 			PointNextSv = true; 
 		}
 	}

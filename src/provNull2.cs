@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class provNull2 : MonoBehaviour {
 	
@@ -6,6 +7,7 @@ public class provNull2 : MonoBehaviour {
 	private float timeTankVrag = 35f;
 	private float nextCreatTankVrag;
 	public static bool PointNextSv;
+	private List<Collider> inside = new List<Collider>();
 	
 	void Start () {
 		nextCreatTankVrag = 35 + Time.time;
@@ -26,16 +28,20 @@ public class provNull2 : MonoBehaviour {
 	/// </summary>
 	void OnTriggerEnter(Collider obj) {
 		if (obj.gameObject.tag == "Player" || obj.gameObject.tag == "TankVrag") {
+			inside.Add(obj);
 			PointNextSv = true; 
 		}
 	}
 
 	/// <summary>
-	/// Leaving clears the flag even if another tank still stands inside.
+	/// Leaving clears the flag once no other tank stands inside.
 	/// </summary>
 	void OnTriggerExit(Collider obj) {
 		if (obj.gameObject.tag == "Player" || obj.gameObject.tag == "TankVrag") {
-			PointNextSv = false; 
+			// Tanks destroyed inside never leave, so they are dropped here.
+			inside.Remove(obj);
+			inside.RemoveAll(c => c == null);
+			PointNextSv = inside.Count > 0; 
 		}
 	}
 }

@@ -1,4 +1,5 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 public class provNull3 : MonoBehaviour {
 	
@@ -6,6 +7,7 @@ public class provNull3 : MonoBehaviour {
 	private float timeTankVrag = 40f;
 	private float nextCreatTankVrag;
 	public static bool PointNextSv;
+	private List<Collider> inside = new List<Collider>();
 	
 	void Start () {
 		nextCreatTankVrag = 40 + Time.time;
@@ -24,13 +26,17 @@ public class provNull3 : MonoBehaviour {
 	
 	void OnTriggerEnter(Collider obj) {
 		if (obj.gameObject.tag == "Player" || obj.gameObject.tag == "TankVrag") {
+			inside.Add(obj);
 			PointNextSv = true; 
 		}
 	}
 	
 	void OnTriggerExit(Collider obj) {
 		if (obj.gameObject.tag == "Player" || obj.gameObject.tag == "TankVrag") {
-			PointNextSv = false; 
+			// Tanks destroyed inside never leave, so they are dropped here.
+			inside.Remove(obj);
+			inside.RemoveAll(c => c == null);
+			PointNextSv = inside.Count > 0; 
 		}
 	}
 }

@@ -12,9 +12,8 @@ public class prozrachnostStar : MonoBehaviour {
 
 	void Update () {
 		if (timeProz < Time.time) {
-			// Adds the current time on top of the old value, so the next fade lands far later than
-			// 10 s.
-			timeProz += 10 + Time.time;
+			// The next fade starts 10 s later.
+			timeProz = 10 + Time.time;
 			StartCoroutine(Proz());
 		}
 	}

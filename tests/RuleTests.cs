@@ -128,14 +128,32 @@ public class RuleTests
     }
 
     [Fact]
+    public void PointOneSpawnsOnlyWhenNoEnemyIsOnIt()
+    {
+        Map(1);
+        Control.enabled = false;
+        foreach (var guard in Driver.LiveObjects.SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(s => s.GetType().Name.StartsWith("provNull") && !(s is provNull)))
+            guard.enabled = false;
+        foreach (var enemy in Enemies)
+            enemy.GetComponent<IITankVrag>().enabled = false;
+        Do("wait 30.1");
+        Assert.Equal(4, Enemies.Length);
+
+        foreach (var enemy in Enemies)
+            Object.Destroy(enemy);
+        Do("wait 30");
+        Assert.True((Enemies.Single().transform.position - Entries[0]).magnitude < 0.1f);
+    }
+
+    [Fact]
     public void EnemyOnAPointKeepsItsPairsTaken()
     {
         Map(1);
         foreach (var enemy in Enemies)
             enemy.GetComponent<IITankVrag>().enabled = false;
         Do("wait 39.9");
-        Assert.Equal(5, Enemies.Length);
+        Assert.Equal(4, Enemies.Length);
         Do("wait 0.4");
-        Assert.Equal(5, Enemies.Length);
+        Assert.Equal(4, Enemies.Length);
     }
 }
