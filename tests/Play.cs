@@ -69,6 +69,10 @@ static class Play
     /// <summary>The enemies' entry points, 1 to 4.</summary>
     public static readonly Vector3[] Entries = { new Vector3(-2, 1, 0), new Vector3(2, 1, 0), new Vector3(-2, -1, 0), new Vector3(2, -1, 0) };
 
+    /// <summary>The entry points' spawn scripts, provNull to provNull4.</summary>
+    public static MonoBehaviour[] Guards =>
+        Driver.LiveObjects.SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(s => s.GetType().Name.StartsWith("provNull")).ToArray();
+
     public static GObjectsControl Control => Named("GObjectsControl").GetComponent<GObjectsControl>();
 
     /// <summary>

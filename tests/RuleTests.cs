@@ -76,7 +76,7 @@ public class RuleTests
         Map(1);
         Random.seed = 0;
         Scenes.player.transform.position = new Vector3(-2.7f, -2.7f, 0);
-        foreach (var guard in Driver.LiveObjects.SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(s => s.GetType().Name.StartsWith("provNull")))
+        foreach (var guard in Guards)
             guard.enabled = false;
         for (int i = 0; i < 8; i++)
             Control.CreatTankVtagP2();
@@ -132,7 +132,7 @@ public class RuleTests
     {
         Map(1);
         Control.enabled = false;
-        foreach (var guard in Driver.LiveObjects.SelectMany(o => o.GetComponents<MonoBehaviour>()).Where(s => s.GetType().Name.StartsWith("provNull") && !(s is provNull)))
+        foreach (var guard in Guards.Where(s => !(s is provNull)))
             guard.enabled = false;
         foreach (var enemy in Enemies)
             enemy.GetComponent<IITankVrag>().enabled = false;
