@@ -249,7 +249,7 @@ public class IITankVrag : MonoBehaviour
         while (returnPointX == transform.position.x &&
                returnPointY == transform.position.y)
         {
-            TankPlayerBack();
+            TankVragBack();
             yield return new WaitForSeconds(0.01f);
             
         }
@@ -261,7 +261,7 @@ public class IITankVrag : MonoBehaviour
         while (returnPointX == transform.position.x &&
                returnPointY == transform.position.y)
         {
-           TankPlayerForward();
+           TankVragForward();
            yield return new WaitForSeconds(0.01f);
         }
 
@@ -273,7 +273,7 @@ public class IITankVrag : MonoBehaviour
         while (returnPointX == transform.position.x &&
                returnPointY == transform.position.y)
         {
-             TankPlayerRight();
+             TankVragRight();
             yield return new WaitForSeconds(0.01f);
         }
         Enumer = false;
@@ -284,7 +284,7 @@ public class IITankVrag : MonoBehaviour
         while (returnPointX == transform.position.x &&
                returnPointY == transform.position.y)
         {
-            TankPlayerLeft();
+            TankVragLeft();
             yield return new WaitForSeconds(0.01f);
         }
 
@@ -323,11 +323,11 @@ public class IITankVrag : MonoBehaviour
         switch (rand)
         {
             case (1):
-                TankPlayerForward();
+                TankVragForward();
                 break;
 
             case (2):
-                TankPlayerLeft();
+                TankVragLeft();
                 break;
 
         }
@@ -339,11 +339,11 @@ public class IITankVrag : MonoBehaviour
         switch (rand)
         {
             case (1):
-                TankPlayerRight();
+                TankVragRight();
                 break;
 
             case (2):
-                TankPlayerForward();
+                TankVragForward();
                 break;
 
         }
@@ -355,11 +355,11 @@ public class IITankVrag : MonoBehaviour
         switch (rand)
         {
             case (1):
-                TankPlayerBack();
+                TankVragBack();
                 break;
 
             case (2):
-                TankPlayerRight();
+                TankVragRight();
                 break;
 
         }
@@ -371,11 +371,11 @@ public class IITankVrag : MonoBehaviour
         switch (rand)
         {
             case (1):
-                TankPlayerLeft();
+                TankVragLeft();
                 break;
 
             case (2):
-                TankPlayerBack();
+                TankVragBack();
                 break;
 
         }
@@ -393,18 +393,18 @@ public class IITankVrag : MonoBehaviour
         switch (rand)
         {
             case (1):
-                TankPlayerForward();
+                TankVragForward();
                 break;
 
             case (2):
-                TankPlayerBack();
+                TankVragBack();
                 break;
 
             case (3):
-                TankPlayerLeft();
+                TankVragLeft();
                 break;
             case (4):
-                TankPlayerBack();
+                TankVragBack();
                 break;
         }
     }
@@ -416,18 +416,18 @@ public class IITankVrag : MonoBehaviour
         switch (rand)
         {
             case (1):
-                TankPlayerForward();
+                TankVragForward();
                 break;
 
             case (2):
-                TankPlayerRight();
+                TankVragRight();
                 break;
 
             case (3):
-                TankPlayerLeft();
+                TankVragLeft();
                 break;
             case (4):
-                TankPlayerRight();
+                TankVragRight();
                 break;
         }
     }
@@ -439,19 +439,19 @@ public class IITankVrag : MonoBehaviour
         switch (rand)
         {
             case (1):
-                TankPlayerBack();
+                TankVragBack();
                 break;
 
             case (2):
-                TankPlayerRight();
+                TankVragRight();
                 break;
 
             case (3):
-                TankPlayerLeft();
+                TankVragLeft();
                 break;
 
             case (4):
-                TankPlayerRight();
+                TankVragRight();
                 break;
         }
     }
@@ -463,19 +463,19 @@ public class IITankVrag : MonoBehaviour
         switch (rand)
         {
             case (1):
-                TankPlayerBack();
+                TankVragBack();
                 break;
 
             case (2):
-                TankPlayerRight();
+                TankVragRight();
                 break;
 
             case (3):
-                TankPlayerForward();
+                TankVragForward();
                 break;
 
             case (4):
-                TankPlayerRight();
+                TankVragRight();
                 break;
         }
     }
@@ -490,23 +490,23 @@ public class IITankVrag : MonoBehaviour
         switch (rand)
         {
             case (1):
-                TankPlayerBack();
+                TankVragBack();
                 break;
 
             case (2):
-                TankPlayerRight();
+                TankVragRight();
                 break;
 
             case (3):
-                TankPlayerForward();
+                TankVragForward();
                 break;
 
             case (4):
-                TankPlayerLeft();
+                TankVragLeft();
                 break;
 
             case (5):
-                TankPlayerRight();
+                TankVragRight();
                 break;
 
         }
@@ -516,7 +516,7 @@ public class IITankVrag : MonoBehaviour
     /// Turns in speedRotationTankVrag-degree steps until angle is exactly 0, and only then moves.
     /// Steps are whole degrees, so the angle lands exactly on the target.
     /// </summary>
-    public void TankPlayerForward()
+    public void TankVragForward()
     {
         if (angle != 0)
         {
@@ -555,7 +555,7 @@ public class IITankVrag : MonoBehaviour
 
 
 
-    void TankPlayerBack()
+    void TankVragBack()
     {
         // Target 180. Negative angles turn further negative and are renamed from -180 to 180.
         // Between 0 and 180 the angle turns up. At step 2 from 179 it reaches 181, which the > 180
@@ -607,7 +607,7 @@ public class IITankVrag : MonoBehaviour
 
 
 
-    void TankPlayerLeft()
+    void TankVragLeft()
     {
         // Target 90. With a step of 2, odd angles never land on 90 exactly, so this depends on
         // angle staying even.
@@ -640,7 +640,7 @@ public class IITankVrag : MonoBehaviour
         }
     }
 
-    void TankPlayerRight()
+    void TankVragRight()
     {
         // Target -90. Angles above 90 turn up to 270, which is then renamed to -90. Angles below
         // -90 turn up toward -90.
