@@ -10,7 +10,7 @@ public class provNull2 : MonoBehaviour {
 	private List<Collider> inside = new List<Collider>();
 	
 	void Start () {
-		nextCreatTankVrag = 35 + Time.time;
+		nextCreatTankVrag = timeTankVrag + Time.time;
 	}
 	
 	void FixedUpdate () {

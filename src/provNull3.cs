@@ -10,7 +10,7 @@ public class provNull3 : MonoBehaviour {
 	private List<Collider> inside = new List<Collider>();
 	
 	void Start () {
-		nextCreatTankVrag = 40 + Time.time;
+		nextCreatTankVrag = timeTankVrag + Time.time;
 	}
 	
 	void FixedUpdate () {

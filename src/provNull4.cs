@@ -8,7 +8,7 @@ public class provNull4 : MonoBehaviour {
 	public static bool PointNextSv;
 	
 	void Start () {
-		nextCreatTankVrag = 42 + Time.time;
+		nextCreatTankVrag = timeTankVrag + Time.time;
 	}
 	
 	void FixedUpdate () {
