@@ -20,12 +20,12 @@ public class CollisWoll : MonoBehaviour {
         // collision.
         if (col.collider.tag != "TankVrag" && col.collider.tag != "Player")
         {
-            GameObject col1 = null;
+            GameObject expl_1 = null;
 
-            col1 = Instantiate(expl, transform.position, expl.transform.localRotation) as GameObject;
+            expl_1 = Instantiate(expl, transform.position, expl.transform.localRotation) as GameObject;
 
             // The explosion effect lives one second.
-            Destroy(col1, 1f);
+            Destroy(expl_1, 1f);
         }
         Destroy(gameObject);
     }

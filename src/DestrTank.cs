@@ -33,12 +33,12 @@ public class DestrTank : MonoBehaviour {
         if (raketa.gameObject.tag == "MinaTankPlayer")
         {
             ControlMeneger.amountTank++;
-            GameObject voroka = null;
+            GameObject voronkaMina = null;
 
             // The Vector2 position places this crater at z 0. A mine therefore leaves this crater
             // plus the one made in destr.
-            voroka = Instantiate(voronka, new Vector2(raketa.transform.position.x, raketa.transform.position.y + 0.01f), raketa.transform.localRotation) as GameObject;
-            Destroy(voroka, 9f);
+            voronkaMina = Instantiate(voronka, new Vector2(raketa.transform.position.x, raketa.transform.position.y + 0.01f), raketa.transform.localRotation) as GameObject;
+            Destroy(voronkaMina, 9f);
 
             destr();
         }
@@ -51,14 +51,14 @@ public class DestrTank : MonoBehaviour {
         // PlayClipAtPoint uses its own temporary source, so the sound outlives this object.
         AudioSource.PlayClipAtPoint(explClip, transform.position);
 
-        GameObject obj1 = null;
-        GameObject obj2 = null;
-        obj1 = Instantiate(expl, transform.position, expl.transform.localRotation) as GameObject;
+        GameObject expl_1 = null;
+        GameObject voronka_1 = null;
+        expl_1 = Instantiate(expl, transform.position, expl.transform.localRotation) as GameObject;
 
-        obj2 = Instantiate(voronka, new Vector2(transform.position.x, transform.position.y), voronka.transform.localRotation) as GameObject;
+        voronka_1 = Instantiate(voronka, new Vector2(transform.position.x, transform.position.y), voronka.transform.localRotation) as GameObject;
 
-        Destroy(obj1, 1.1f);
-        Destroy(obj2, 9f);
+        Destroy(expl_1, 1.1f);
+        Destroy(voronka_1, 9f);
 
         // The tank lasts one more second, the explosion 1.1 seconds and the crater 9 seconds.
         Destroy(this.gameObject, 1f);

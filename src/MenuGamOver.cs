@@ -206,10 +206,10 @@ public class MenuGamOver : MonoBehaviour
         tvrag = GameObject.FindGameObjectsWithTag("TankVrag");
         if (tvrag != null)
         {
-            foreach (GameObject hh in tvrag)
+            foreach (GameObject tank in tvrag)
             {
-                hh.GetComponent<AudioSource>().enabled = false;
-                hh.GetComponent<IITankVrag>().enabled = false;
+                tank.GetComponent<AudioSource>().enabled = false;
+                tank.GetComponent<IITankVrag>().enabled = false;
             }
         }
     }

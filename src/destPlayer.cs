@@ -23,9 +23,9 @@ public class destPlayer : MonoBehaviour {
 			gameOver = true;
 			// Disables EasyButton components on this object so input stops after the hit.
 			EasyButton[] buttonScripts = GetComponents<EasyButton>();
-			foreach (EasyButton sc in buttonScripts) 
+			foreach (EasyButton button in buttonScripts) 
 			{
-				sc.enable = false;
+				button.enable = false;
 			}
 			AudioSource.PlayClipAtPoint(explClip, transform.position);
 			GameObject expl_1;
